@@ -1,0 +1,9 @@
+namespace Mythic.Repo.Api.Common.Enums
+{
+    public enum IntentionEnum
+    {
+        Docile = 1,
+        Instinctual = 2,
+        Malicious = 3
+    }
+}

@@ -1,0 +1,8 @@
+namespace Mythic.Repo.Api.Common.Models.MythicRecord
+{
+    public enum SymmetricityEnum
+    {
+        Asymmetric = 1,
+        Symmetric = 2
+    }
+}

@@ -1,0 +1,10 @@
+using Mythic.Repo.Api.Common.Models.CABModel;
+
+namespace Mythic.Repo.Api.Common.Services
+{
+    public interface ICabService
+    {
+        Task<CabModel> Get(string qustionId);
+        Task<CabModel> GetByType(int type);
+    }
+}
