@@ -1,10 +1,8 @@
 using System.Linq.Expressions;
 using Mythic.Repo.Api.Common.Interfaces.BaseMythic;
 using Mythic.Repo.Api.Common.Models.BaseMythic;
-using Mythic.Repo.Api.Common.Models.v1x0x0;
 using Mythic.Repo.Api.Common.Services.Utils;
 using Mythic.Core.Interfaces.Log;
-using Mythic.Core.Interfaces.Service;
 using Mythic.Repo.Api.Common.Utils;
 
 namespace Mythic.Repo.Api.Common.Services;

@@ -2,7 +2,6 @@ using MongoDB.Bson.Serialization.Attributes;
 using MongoDB.Bson;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json;
-using Mythic.Repo.Api.Common.Converters;
 
 namespace Mythic.Repo.Api.Common.Models.Article
 {

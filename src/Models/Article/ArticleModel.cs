@@ -1,6 +1,5 @@
 using Mythic.Core.MongoDB.Models;
 using MongoDB.Bson.Serialization.Attributes;
-using Mythic.Repo.Api.Common.Converters;
 using MongoDB.Bson;
 using System.Collections.Generic;
 using System;

@@ -1,0 +1,11 @@
+namespace Mythic.Repo.Api.Common.Services.Utils
+{
+    public interface ICachingService
+    {
+        /// <summary>
+        /// Reads the key from the cache; on a miss, or with forceRefresh, loads the id through
+        /// getFromRepository and caches a non-null result.
+        /// </summary>
+        Task<T> GetDataByIdFromRepository<T>(string key, Func<string, Task<T>> getFromRepository, string id, bool forceRefresh = false);
+    }
+}
