@@ -53,11 +53,26 @@ namespace Mythic.Repo.Api.Common.UnitTest
         }
 
         [Fact]
-        public async Task MissingArticleGivesNullAndAWarning()
+        public async Task MissingArticleGivesNullAndAWarningAndIsNotCached()
         {
-            Assert.Null(await _service.Get(Library.NewId()));
+            var id = Library.NewId();
+            Assert.Null(await _service.Get(id));
             Assert.Empty(await _service.GetAllByFolder(9));
             Assert.Equal(new[] { CommonErrorUtil.BaseArticleNotExist.code }, _library.Codes(LogEventLevel.Warning));
+
+            await _service.Create(new ArticleModel { Id = id, Title = "Late arrival" });
+            Assert.Equal("Late arrival", (await _service.Get(id)).Title);
+        }
+
+        [Fact]
+        public async Task FailingCacheIsLoggedAndTheRepositoryServesTheRead()
+        {
+            var library = new Library(cache: new UnreachableCache());
+            var service = library.Get<IArticleService>();
+            var article = await service.Create(new ArticleModel { Title = "Kraken" });
+
+            Assert.Equal("Kraken", (await service.Get(article.Id)).Title);
+            Assert.Equal(new[] { CommonErrorUtil.CacheFailed.code, CommonErrorUtil.CacheFailed.code }, library.Codes(LogEventLevel.Error));
         }
 
         [Fact]

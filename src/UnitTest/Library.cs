@@ -1,3 +1,4 @@
+using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.DependencyInjection;
 using MongoDB.Bson;
 using Mythic.Core.Interfaces.Log;
@@ -19,7 +20,7 @@ namespace Mythic.Repo.Api.Common.UnitTest
         public readonly List<LogEvent> Events = new();
         public readonly IServiceProvider Services;
 
-        public Library(MongoDbConnector? connector = null)
+        public Library(MongoDbConnector? connector = null, IDistributedCache? cache = null)
         {
             var services = new ServiceCollection();
             services.AddSingleton(connector ?? new MongoDbConnector());
@@ -29,6 +30,7 @@ namespace Mythic.Repo.Api.Common.UnitTest
             services.AddSingleton<ErrorFactory>();
             services.AddSingleton<IErrorFactory>(provider => provider.GetRequiredService<ErrorFactory>());
             services.AddDistributedMemoryCache();
+            if (cache != null) services.AddSingleton(cache);
             services.AddMythicRepoApiCommon();
             Services = services.BuildServiceProvider().CreateScope().ServiceProvider;
         }
@@ -56,5 +58,21 @@ namespace Mythic.Repo.Api.Common.UnitTest
     {
         public override List<BsonDocument> GetCollection(string databaseName, string collectionName) =>
             throw new TimeoutException("The store did not answer.");
+    }
+
+    /// <summary>
+    /// A cache that cannot be reached: every call fails.
+    /// </summary>
+    public sealed class UnreachableCache : IDistributedCache
+    {
+        private static Exception Down() => new TimeoutException("The cache did not answer.");
+        public byte[]? Get(string key) => throw Down();
+        public Task<byte[]?> GetAsync(string key, CancellationToken token = default) => throw Down();
+        public void Set(string key, byte[] value, DistributedCacheEntryOptions options) => throw Down();
+        public Task SetAsync(string key, byte[] value, DistributedCacheEntryOptions options, CancellationToken token = default) => throw Down();
+        public void Refresh(string key) => throw Down();
+        public Task RefreshAsync(string key, CancellationToken token = default) => throw Down();
+        public void Remove(string key) => throw Down();
+        public Task RemoveAsync(string key, CancellationToken token = default) => throw Down();
     }
 }

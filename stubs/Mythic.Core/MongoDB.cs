@@ -112,12 +112,12 @@ namespace Mythic.Core.MongoDB.Repositories.Base
         /// <summary>
         /// The stored documents that match the predicate, in _id order, each with its model.
         /// </summary>
-        protected List<(BsonDocument Document, T Model)> Find(Expression<Func<T, bool>>? predicate, bool isAscending = true)
+        protected List<(BsonDocument Document, T Model)> Find(Expression<Func<T, bool>> predicate, bool isAscending = true)
         {
-            var match = predicate?.Compile();
+            var match = predicate.Compile();
             var found = Use(documents => documents.Select(d => d.DeepClone().AsBsonDocument).ToList())
                 .Select(d => (Document: d, Model: BsonSerializer.Deserialize<T>(d)))
-                .Where(p => match == null || match(p.Model));
+                .Where(p => match(p.Model));
             return (isAscending ? found.OrderBy(p => p.Document["_id"]) : found.OrderByDescending(p => p.Document["_id"])).ToList();
         }
 
