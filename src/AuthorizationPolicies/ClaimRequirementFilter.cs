@@ -19,7 +19,7 @@ namespace Mythic.Repo.Api.Common.AuthorizationPolicies
         public void OnAuthorization(AuthorizationFilterContext context)
         {
             var hasClaim = context.HttpContext.User.Claims.Any(c => c.Type == _claim.Type 
-                && (c.Value == _claim.Value || c.Value.Contains(_claim.Value)));
+                && c.Value == _claim.Value);
 
             if (!hasClaim)
             {

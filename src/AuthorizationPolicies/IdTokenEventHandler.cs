@@ -49,7 +49,10 @@ namespace Mythic.Repo.Api.Common.AuthorizationPolicies
                 // Verify token header typ (JWT access tokens MUST use this setting)
                 var typHeader = parsedToken.Header.Where(c => c.Key == "typ").FirstOrDefault().Value?.ToString();
 
-                if (typHeader != "at+jwt")
+                // Verify the id_token belongs to the subject of the bearer token
+                var subject = (context.Principal.FindFirst(ClaimTypes.NameIdentifier) ?? context.Principal.FindFirst("sub"))?.Value;
+
+                if (typHeader != "at+jwt" || parsedToken.Subject != subject)
                 {
                     context.Fail("Invalid token");
                     return;

@@ -1,5 +1,5 @@
 using System.Runtime.Serialization;
-using System.Text.Json.Serialization;
+using Newtonsoft.Json;
 
 namespace Mythic.Repo.Api.Common.Enums
 {

@@ -32,8 +32,6 @@ public sealed class ArticleService : BaseService<ArticleModel>, IArticleService
     
     /// <summary>
     /// The literal passed to the base constructor must match the id cache prefix above.
-    /// BaseMythicService passes the same prefix too, so ids shared across the two collections map
-    /// to the same cache key.
     /// </summary>
     public ArticleService(
         IArticleRepository articleRepository,
@@ -226,6 +224,7 @@ public sealed class ArticleService : BaseService<ArticleModel>, IArticleService
         try
         {
             var result = await _articleRepository.Update(articleModel);
+            await _cachingService.Remove(_cacheNameArticleId + "_" + articleModel.Id);
             // A false result from the repository is logged as critical and returned to the caller
             // without throwing.
             if (!result) 

@@ -9,7 +9,7 @@ namespace Mythic.Repo.Api.Common.Services;
 
 /// <summary>
 /// Service for base entries, built on the same pattern as the article service. Reads by id use the
-/// cache under the article id prefix.
+/// cache under the base entry id prefix.
 /// </summary>
 public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythicService
 {
@@ -18,10 +18,10 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
     private readonly ICoreLogger _logger;
     
     /// <summary>
-    /// The same prefix as ArticleService's id cache. Entries here are keyed the same way, for
-    /// example "cacheArticleId_42".
+    /// Keyed like ArticleService's id cache, under a prefix of its own, for example
+    /// "cacheBaseMythicId_42".
     /// </summary>
-    private readonly string _cacheNameArticleId = "cacheArticleId";
+    private readonly string _cacheNameArticleId = "cacheBaseMythicId";
 
     public BaseMythicService(
         IBaseMythicRepository baseMythicRepository,
@@ -31,7 +31,7 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
         : base(
             baseMythicRepository,
             cachingService,
-            "cacheArticleId",
+            "cacheBaseMythicId",
             logger,
             errorFactory)
     {
@@ -126,6 +126,7 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
         try
         {
             var result = await _baseMythicRepository.Update(articleModel);
+            await _cachingService.Remove(_cacheNameArticleId + "_" + articleModel.Id);
             // A false update is logged as critical but returned normally. The caller decides how
             // to handle it.
             if (!result) 
@@ -172,6 +173,7 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
         try
         {
             var result = await _baseMythicRepository.Delete(id);
+            await _cachingService.Remove(_cacheNameArticleId + "_" + id);
             // A false delete result is logged as critical and returned without throwing.
             if (!result) 
                 _logger.LogCritical(CommonErrorUtil.DbExecutionFailed,

@@ -106,7 +106,9 @@ namespace Mythic.Repo.Api.Common.Services
         {
             try
             {
-                return await _baseRepository.Delete(id);
+                var result = await _baseRepository.Delete(id);
+                await _cachingService.Remove(_cacheNameArticleId + "_" + id);
+                return result;
             }
             catch (Exception ex)
             {
@@ -334,13 +336,13 @@ namespace Mythic.Repo.Api.Common.Services
         {
             try
             {
-                return (await _baseRepository.Update(model));
+                var result = await _baseRepository.Update(model);
+                await _cachingService.Remove(_cacheNameArticleId + "_" + model.Id);
+                return result;
             }
             catch (Exception ex)
             {
-                // Uses the get-data error code even though this is an update; the failure is still
-                // logged at critical level.
-                _logger.LogCritical(_errorFactory.CreateDbFailedToGetData(), "Failed to update the data with ID "+model.Id+" because an exception has occurred",
+                _logger.LogCritical(_errorFactory.CreateDbExecutionFailed(), "Failed to update the data with ID "+model.Id+" because an exception has occurred",
                    "id: "+model.Id, ex, nameof(Update));
                 throw ex;
             }
@@ -350,13 +352,15 @@ namespace Mythic.Repo.Api.Common.Services
         {
             try
             {
-                return await _baseRepository.UpdateWithReturn(model);
+                var result = await _baseRepository.UpdateWithReturn(model);
+                await _cachingService.Remove(_cacheNameArticleId + "_" + model.Id);
+                return result;
             }
             catch (Exception ex)
             {
                // Same logging as Update; the returned document comes from the repository, not from
                // the model passed in.
-               _logger.LogCritical(_errorFactory.CreateDbFailedToGetData(), 
+               _logger.LogCritical(_errorFactory.CreateDbExecutionFailed(), 
                     "Failed to update the data with ID "+model.Id+" because an exception has occurred",
                    "id: "+model.Id, ex, nameof(UpdateWithReturn));
                 throw ex;

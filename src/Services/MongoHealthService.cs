@@ -40,9 +40,12 @@ public sealed class MongoHealthService : IMongoHealthService
         {
             var result = await _mongoHealthRepository.Get(models => models.Test == test.Test);
 
-            // A null read is only logged, so the method still returns true.
+            // A null read is logged, and the check fails.
             if (result == null)
+            {
                 _logger.AgateLogError(CommonErrorUtil.HealthCheckGetFailed, "Health check GET result is null.");
+                return false;
+            }
         }
         catch (Exception ex)
         {
@@ -50,7 +53,7 @@ public sealed class MongoHealthService : IMongoHealthService
             throw new ErrorException(CommonErrorUtil.DbException);
         }
             
-        // Reached only when both the write and the read raised no exception.
+        // Reached only when the write and the read raised no exception and the record was read back.
         return true;
     }
 }

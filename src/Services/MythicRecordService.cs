@@ -155,8 +155,7 @@ namespace Mythic.Repo.Api.Common.Services
 
             //using BaseMythicRepository to get the corresponding List<BaseMythicModel> With BaseMythic (Normal Version)    
             var baseMythicList = await _baseMythicRepository.GetWithPagination(currentId, pageSize, currentPageNum, targetPageNum, isAscending);
-            // A null list is only logged and is not returned early. The foreach below dereferences
-            // it and throws.
+            // A null list is logged, and the page comes back empty.
             if (baseMythicList == null)
                 _logger.LogWarning(CommonErrorUtil.BaseMythicListNotExist,
                                     message: "",
@@ -167,7 +166,7 @@ namespace Mythic.Repo.Api.Common.Services
             var resultList = new List<MythicArticleData<MythicRecordModel>>();
 
             //searching for MythicRecordModel(Normal Version)
-            foreach (var baseMythic in baseMythicList!)
+            foreach (var baseMythic in baseMythicList ?? Enumerable.Empty<BaseMythicModel>())
             {
                 //Use MythicRecordRepository to get the corresponding MythicRecordModel With Id
                 var mythicRecord = await _mythicRecordRepository.Get(baseMythic.ArticleId);
@@ -211,8 +210,7 @@ namespace Mythic.Repo.Api.Common.Services
         {
             //using BaseMythicRepository to get the corresponding List<BaseMythicModel> With BaseMythic (Expression Version)
             var baseMythicList = await _baseMythicRepository.GetWithPagination(currentId, pageSize, currentPageNum, targetPageNum, predicate, isAscending);
-            // As in the other overload, a null list is logged but not returned early, so the loop
-            // below throws.
+            // As in the other overload, a null list is logged, and the page comes back empty.
             if (baseMythicList == null)
                 _logger.LogWarning(CommonErrorUtil.BaseMythicListNotExist,
                             message: "",
@@ -223,7 +221,7 @@ namespace Mythic.Repo.Api.Common.Services
             var resultList = new List<MythicArticleData<MythicRecordModel>>();
 
             //searching for MythicRecordModel(Expression Version)
-            foreach (var baseMythic in baseMythicList!)
+            foreach (var baseMythic in baseMythicList ?? Enumerable.Empty<BaseMythicModel>())
             {
                 //Use MythicRecordRepository to get the corresponding MythicRecordModel With Id
                 var mythicRecord = await _mythicRecordRepository.Get(baseMythic.ArticleId);
@@ -273,7 +271,7 @@ namespace Mythic.Repo.Api.Common.Services
                                     "Article Type: Record, Progress: Draft",
                                     "GetAllWithoutDraft");
                 // Unlike the pagination methods, a null list returns null to the caller instead of
-                // throwing in the loop.
+                // an empty list.
                 return null!;
             }
 
@@ -413,19 +411,19 @@ namespace Mythic.Repo.Api.Common.Services
         public async Task<bool> Delete(string id)
         {
             var mythicRecord = await _mythicRecordRepository.Get(id);
-            // Marks each linked case file deleted before the record itself. A null record throws
-            // here, and case files already processed stay marked. There is no rollback if a later
-            // step fails.
+            if (mythicRecord == null) return false;
+            // Marks each linked case file deleted before the record itself. Case files already
+            // processed stay marked. There is no rollback if a later step fails.
+            var allCasefilesDeleted = true;
             foreach (var casefile in mythicRecord.CaseFileIDs)
             {
-                // The return value is not checked. A case file that fails to update is only
-                // logged, and the loop goes on with the next one.
-                await UpdateIsDeletedBaseMythic(casefile);
+                // A case file that fails to update is logged, and the loop goes on with the next
+                // one.
+                allCasefilesDeleted &= await UpdateIsDeletedBaseMythic(casefile);
             }
 
-            // Only this last update decides the result. True can be returned even when some case
-            // file updates returned false.
-            return await UpdateIsDeletedBaseMythic(id);
+            // True only when the record and every case file were marked.
+            return await UpdateIsDeletedBaseMythic(id) && allCasefilesDeleted;
         }
 
         /// <summary>
@@ -436,14 +434,16 @@ namespace Mythic.Repo.Api.Common.Services
         private async Task<bool> UpdateIsDeletedBaseMythic(string id)
         {
             // Looks up the shared metadata by ArticleId, not by its own Id. The id passed in is
-            // the record or case file id. If no match is found, baseMythic is null and the next
-            // line throws.
+            // the record or case file id. If no match is found, there is nothing to mark.
             var baseMythic = await _baseMythicRepository.Get(x => x.ArticleId == id);
+            if (baseMythic == null) return false;
             // This is a soft delete. Only the flag changes, and the metadata and record documents
             // both stay in the database.
             baseMythic.IsDeleted = true;
 
             var result = await _baseMythicRepository.Update(baseMythic);
+            // BaseMythicService caches base entries by id under this prefix.
+            await _cachingService.Remove("cacheBaseMythicId_" + baseMythic.Id);
 
             if (!result)
                 _logger.LogCritical(CommonErrorUtil.DbExecutionFailed,

@@ -37,6 +37,7 @@ namespace Mythic.Repo.Api.Common.UnitTest
 
             first.Title = "Great Kraken";
             Assert.True(await _service.Update(first));
+            Assert.Equal("Great Kraken", (await _service.Get(first.Id)).Title);
             Assert.Equal("Great Kraken", (await _service.Get(a => a.Folder == 1 && a.Type == (int)Archetype.Champion)).Title);
         }
 

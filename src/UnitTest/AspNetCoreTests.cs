@@ -63,12 +63,17 @@ namespace Mythic.Repo.Api.Common.UnitTest
 
         public Task DisposeAsync() => App.DisposeAsync().AsTask();
 
-        public static string Token(string type, string? entitlement = null, SecurityKey? key = null) => new JsonWebTokenHandler().CreateToken(new SecurityTokenDescriptor
+        public static string Token(string type, string? entitlement = null, SecurityKey? key = null, string subject = "ayu")
         {
-            TokenType = type,
-            Subject = new ClaimsIdentity(entitlement == null ? Array.Empty<Claim>() : new[] { new Claim("entitlement", entitlement) }),
-            SigningCredentials = new SigningCredentials(key ?? Key, SecurityAlgorithms.HmacSha256),
-        });
+            var claims = new List<Claim> { new("sub", subject) };
+            if (entitlement != null) claims.Add(new("entitlement", entitlement));
+            return new JsonWebTokenHandler().CreateToken(new SecurityTokenDescriptor
+            {
+                TokenType = type,
+                Subject = new ClaimsIdentity(claims),
+                SigningCredentials = new SigningCredentials(key ?? Key, SecurityAlgorithms.HmacSha256),
+            });
+        }
 
         public async Task<HttpResponseMessage> Send(string path, string? idToken)
         {
@@ -99,13 +104,14 @@ namespace Mythic.Repo.Api.Common.UnitTest
         }
 
         [Theory]
-        [InlineData("JWT", false)]
-        [InlineData("at+jwt", true)]
-        public async Task IdTokenOfAnotherTypeOrWithABadSignatureFailsAuthentication(string type, bool otherKey)
+        [InlineData("JWT", false, "ayu")]
+        [InlineData("at+jwt", true, "ayu")]
+        [InlineData("at+jwt", false, "another player")]
+        public async Task IdTokenOfAnotherTypeSignatureOrSubjectFailsAuthentication(string type, bool otherKey, string subject)
         {
             var key = otherKey ? new SymmetricSecurityKey(new byte[64]) : null;
 
-            var response = await _host.Send("/entitlement", WebHost.Token(type, "premium", key));
+            var response = await _host.Send("/entitlement", WebHost.Token(type, "premium", key, subject));
 
             Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
         }
@@ -117,6 +123,7 @@ namespace Mythic.Repo.Api.Common.UnitTest
             Assert.Equal("premium content", await allowed.Content.ReadAsStringAsync());
 
             Assert.Equal(HttpStatusCode.Forbidden, (await _host.Send("/premium", WebHost.Token("at+jwt", "basic"))).StatusCode);
+            Assert.Equal(HttpStatusCode.Forbidden, (await _host.Send("/premium", WebHost.Token("at+jwt", "nonpremium"))).StatusCode);
             Assert.Equal(HttpStatusCode.Forbidden, (await _host.Send("/premium", null)).StatusCode);
         }
 

@@ -57,6 +57,25 @@ namespace Mythic.Repo.Api.Common.UnitTest
         }
 
         [Fact]
+        public async Task WritesDropTheDocumentCachedById()
+        {
+            var service = Service();
+            var article = Article(1, "A1");
+            await service.Create(article);
+            Assert.Equal("A1", (await service.Get(article.Id)).Title);
+
+            article.Title = "A1 revised";
+            await service.UpdateWithReturn(article);
+            Assert.Equal("A1 revised", (await service.Get(article.Id)).Title);
+            article.Title = "A1 again";
+            await ((BaseService<ArticleModel>)service).Update(article);
+            Assert.Equal("A1 again", (await ((BaseService<ArticleModel>)service).Get(article.Id)).Title);
+
+            await service.Delete(article.Id);
+            Assert.Null(await service.Get(article.Id));
+        }
+
+        [Fact]
         public async Task FailureIsLoggedWithTheFactoryErrorAndRethrown()
         {
             var library = new Library(new UnreachableConnector());

@@ -20,7 +20,7 @@ namespace Mythic.Repo.Api.Common.UnitTest
         public readonly List<LogEvent> Events = new();
         public readonly IServiceProvider Services;
 
-        public Library(MongoDbConnector? connector = null, IDistributedCache? cache = null)
+        public Library(MongoDbConnector? connector = null, IDistributedCache? cache = null, Action<IServiceCollection>? replace = null)
         {
             var services = new ServiceCollection();
             services.AddSingleton(connector ?? new MongoDbConnector());
@@ -32,6 +32,7 @@ namespace Mythic.Repo.Api.Common.UnitTest
             services.AddDistributedMemoryCache();
             if (cache != null) services.AddSingleton(cache);
             services.AddMythicRepoApiCommon();
+            replace?.Invoke(services);
             Services = services.BuildServiceProvider().CreateScope().ServiceProvider;
         }
 

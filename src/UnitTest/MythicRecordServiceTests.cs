@@ -1,14 +1,33 @@
+using Microsoft.Extensions.DependencyInjection;
+using Mythic.Core.MongoDB;
+using Mythic.Core.MongoDB.Repositories.Base;
+using Mythic.Core.MongoDB.Utilities;
 using Mythic.Repo.Api.Common.Enums;
 using Mythic.Repo.Api.Common.Interfaces.BaseMythic;
 using Mythic.Repo.Api.Common.Interfaces.MythicRecord;
 using Mythic.Repo.Api.Common.Models.BaseMythic;
 using Mythic.Repo.Api.Common.Models.MythicRecord;
+using Mythic.Repo.Api.Common.Services;
 using Mythic.Repo.Api.Common.Utils;
 using Serilog.Events;
 using Xunit;
 
 namespace Mythic.Repo.Api.Common.UnitTest
 {
+    /// <summary>
+    /// A base entry store that answers a page with null.
+    /// </summary>
+    public sealed class NullPageRepository : BaseMongoRepository<BaseMythicModel>, IBaseMythicRepository
+    {
+        public NullPageRepository(MongoDbConnector connector) : base(connector, DatabaseNameUtility.MythicRepository, "BaseMythic", null!, null!) { }
+
+        public new Task<IEnumerable<BaseMythicModel>> GetWithPagination(string? currentId, int pageSize, int currentPage, int targetPage, bool isAscending) =>
+            Task.FromResult<IEnumerable<BaseMythicModel>>(null!);
+
+        public new Task<IEnumerable<BaseMythicModel>> GetWithPagination(string? currentId, int pageSize, int currentPage, int targetPage, System.Linq.Expressions.Expression<Func<BaseMythicModel, bool>> predicate, bool isAscending) =>
+            Task.FromResult<IEnumerable<BaseMythicModel>>(null!);
+    }
+
     public class MythicRecordServiceTests
     {
         private readonly Library _library = new();
@@ -97,6 +116,17 @@ namespace Mythic.Repo.Api.Common.UnitTest
         }
 
         [Fact]
+        public async Task NullPageGivesAnEmptyListAndAWarning()
+        {
+            var library = new Library(replace: services => services.AddScoped<IBaseMythicRepository, NullPageRepository>());
+            var service = library.Get<IMythicRecordService>();
+
+            Assert.Empty(await service.GetWithPagination(null, 2, 0, 0, true));
+            Assert.Empty(await service.GetWithPagination(b => b.Code != "A", null, 2, 0, 0, true));
+            Assert.Equal(new[] { CommonErrorUtil.BaseMythicListNotExist.code, CommonErrorUtil.BaseMythicListNotExist.code }, library.Codes(LogEventLevel.Warning));
+        }
+
+        [Fact]
         public async Task SoftDeleteMarksTheRecordAndItsCaseFiles()
         {
             var casefiles = new[] { Library.NewId(), Library.NewId() };
@@ -104,13 +134,26 @@ namespace Mythic.Repo.Api.Common.UnitTest
                 await _baseMythic.Create(new BaseMythicModel { ArticleId = casefile, ArticleType = ArticleTypeEnum.MythicCasefile });
             var record = await Add("A", SubmissionProgressEnum.Confirmed, true, casefiles);
             var other = await Add("B");
+            var entry = await _baseMythic.Get(b => b.ArticleId == record);
+            Assert.False((await _library.Get<IBaseMythicService>().Get(entry.Id)).IsDeleted);
 
             Assert.True(await _service.Delete(record));
+            Assert.True((await _library.Get<IBaseMythicService>().Get(entry.Id)).IsDeleted);
 
             var deleted = (await _baseMythic.GetMany(b => b.IsDeleted)).Select(b => b.ArticleId);
             Assert.Equal(casefiles.Append(record).OrderBy(id => id), deleted.OrderBy(id => id));
             Assert.NotNull(await _service.Get(record));
             Assert.False((await _baseMythic.Get(b => b.ArticleId == other)).IsDeleted);
+        }
+
+        [Fact]
+        public async Task DeleteOfAMissingRecordOrCaseFileEntryDoesNotThrow()
+        {
+            Assert.False(await _service.Delete(Library.NewId()));
+
+            var record = await Add("A", SubmissionProgressEnum.Confirmed, true, Library.NewId());
+            await _service.Delete(record);
+            Assert.True((await _baseMythic.Get(b => b.ArticleId == record)).IsDeleted);
         }
     }
 }

@@ -29,7 +29,8 @@ namespace Mythic.Repo.Api.Common.UnitTest
 
         private async Task<CcqModel> AddCcq(string label, bool isBouncer = false, bool isHalfQuestion = false, int min = 0, int max = 0)
         {
-            var ccq = new CcqModel { QuestionIdLabel = label, NextQuestionId = Library.NewId(), IsBouncer = isBouncer, IsHalfQuestion = isHalfQuestion, BouncerMinProgress = min, BouncerMaxProgress = max };
+            var ccq = new CcqModel { QuestionIdLabel = label, NextQuestionId = Library.NewId(), IsBouncer = isBouncer, IsHalfQuestion = isHalfQuestion, BouncerMinProgress = min, BouncerMaxProgress = max,
+                Answers = new List<CcqAnswer> { new() { Label = "Yes", Scores = new[] { 1 } } } };
             await _library.Get<ICcqRepository>().Create(ccq);
             return ccq;
         }
@@ -41,6 +42,7 @@ namespace Mythic.Repo.Api.Common.UnitTest
             var service = _library.Get<ICcqService>();
 
             Assert.Equal("Q1", (await service.Get(ccq.Id)).QuestionIdLabel);
+            Assert.Null((await service.Get(ccq.Id)).Answers[0].NextQuestionId);
             await _library.Get<ICcqRepository>().DeleteAll();
             Assert.Equal("Q1", (await service.Get(ccq.Id)).QuestionIdLabel);
             Assert.Null(await service.Get(Library.NewId()));

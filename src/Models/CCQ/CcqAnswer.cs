@@ -18,12 +18,11 @@ namespace Mythic.Repo.Api.Common.Models.CCQ {
         public int[] Scores { get; set; }
 
         /// <summary>
-        /// Defaults to an empty string, which is not a valid ObjectId and cannot serialize with
-        /// this representation.
+        /// Null until the answer is given a question to lead to.
         /// </summary>
         [BsonElement("next_question_id")]
         [BsonRepresentation(BsonType.ObjectId)]
-        public string NextQuestionId { get; set; } = string.Empty;
+        public string NextQuestionId { get; set; } = null!;
 
         [BsonElement("is_bouncer_answer")]
         public bool IsBouncerAnswer { get; set; }

@@ -48,5 +48,18 @@ namespace Mythic.Repo.Api.Common.Services.Utils
             }
             return result;
         }
+
+        public async Task Remove(string key)
+        {
+            try
+            {
+                await _cache.RemoveAsync(key);
+            }
+            catch (Exception e)
+            {
+                _logger.LogError(CommonErrorUtil.CacheFailed, "Failed to remove cache key " + key + " because an exception has occurred.",
+                    "key: " + key, e, nameof(Remove));
+            }
+        }
     }
 }
