@@ -21,7 +21,7 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
     /// Keyed like ArticleService's id cache, under a prefix of its own, for example
     /// "cacheBaseMythicId_42".
     /// </summary>
-    private readonly string _cacheNameArticleId = "cacheBaseMythicId";
+    private readonly string _cacheNameBaseMythicId = "cacheBaseMythicId";
 
     public BaseMythicService(
         IBaseMythicRepository baseMythicRepository,
@@ -47,7 +47,7 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
             // The key is the prefix, an underscore and the id. The base repository's Get serves as
             // the cache loader.
             var result = await _cachingService.GetDataByIdFromRepository(
-                _cacheNameArticleId + "_" + id,
+                _cacheNameBaseMythicId + "_" + id,
                 _baseMythicRepository.Get, 
                 id);
             // A missing entry is logged as a warning and returns null rather than throwing.
@@ -126,7 +126,7 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
         try
         {
             var result = await _baseMythicRepository.Update(articleModel);
-            await _cachingService.Remove(_cacheNameArticleId + "_" + articleModel.Id);
+            await _cachingService.Remove(_cacheNameBaseMythicId + "_" + articleModel.Id);
             // A false update is logged as critical but returned normally. The caller decides how
             // to handle it.
             if (!result) 
@@ -173,7 +173,7 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
         try
         {
             var result = await _baseMythicRepository.Delete(id);
-            await _cachingService.Remove(_cacheNameArticleId + "_" + id);
+            await _cachingService.Remove(_cacheNameBaseMythicId + "_" + id);
             // A false delete result is logged as critical and returned without throwing.
             if (!result) 
                 _logger.LogCritical(CommonErrorUtil.DbExecutionFailed,

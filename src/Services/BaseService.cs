@@ -18,19 +18,19 @@ namespace Mythic.Repo.Api.Common.Services
     public class BaseService<DocumentModel> : IBaseService<DocumentModel> where DocumentModel : BaseMongoModel
     {
         private IBaseMongoRepository<DocumentModel> _baseRepository;
-        private string _cacheNameArticleId;
+        private string _cacheNameDocumentId;
         private readonly ICachingService _cachingService;
         private readonly ICoreLogger _logger;
         private readonly IErrorFactory _errorFactory;
 
         /// <summary>
-        /// cacheNameArticleId prefixes the cache key used by Get(string id); subclasses passing an
+        /// cacheNameDocumentId prefixes the cache key used by Get(string id); subclasses passing an
         /// empty string get keys of the form "_" + id.
         /// </summary>
-        public BaseService(IBaseMongoRepository<DocumentModel> baseRepository, ICachingService cachingService , string cacheNameArticleId, ICoreLogger logger, IErrorFactory errorFactory)
+        public BaseService(IBaseMongoRepository<DocumentModel> baseRepository, ICachingService cachingService , string cacheNameDocumentId, ICoreLogger logger, IErrorFactory errorFactory)
         {
             _baseRepository = baseRepository;
-            _cacheNameArticleId = cacheNameArticleId;
+            _cacheNameDocumentId = cacheNameDocumentId;
             _cachingService = cachingService;
             _logger = logger;
             _errorFactory = errorFactory;
@@ -107,7 +107,7 @@ namespace Mythic.Repo.Api.Common.Services
             try
             {
                 var result = await _baseRepository.Delete(id);
-                await _cachingService.Remove(_cacheNameArticleId + "_" + id);
+                await _cachingService.Remove(_cacheNameDocumentId + "_" + id);
                 return result;
             }
             catch (Exception ex)
@@ -155,7 +155,7 @@ namespace Mythic.Repo.Api.Common.Services
                 // Only this overload goes through the cache: the key is the prefix, an underscore
                 // and the id, and the repository's Get is passed as the loader for misses. The
                 // other Get overloads always query the repository directly.
-                return (await _cachingService.GetDataByIdFromRepository<DocumentModel>(_cacheNameArticleId + "_" + id, _baseRepository.Get, id, false));
+                return (await _cachingService.GetDataByIdFromRepository<DocumentModel>(_cacheNameDocumentId + "_" + id, _baseRepository.Get, id, false));
             }
             catch (Exception ex)
             {
@@ -337,7 +337,7 @@ namespace Mythic.Repo.Api.Common.Services
             try
             {
                 var result = await _baseRepository.Update(model);
-                await _cachingService.Remove(_cacheNameArticleId + "_" + model.Id);
+                await _cachingService.Remove(_cacheNameDocumentId + "_" + model.Id);
                 return result;
             }
             catch (Exception ex)
@@ -353,7 +353,7 @@ namespace Mythic.Repo.Api.Common.Services
             try
             {
                 var result = await _baseRepository.UpdateWithReturn(model);
-                await _cachingService.Remove(_cacheNameArticleId + "_" + model.Id);
+                await _cachingService.Remove(_cacheNameDocumentId + "_" + model.Id);
                 return result;
             }
             catch (Exception ex)

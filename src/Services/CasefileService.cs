@@ -25,9 +25,9 @@ namespace Mythic.Repo.Api.Common.Services
         /// <summary>
         /// An empty cache prefix is passed because this class's own Get does not use the cache.
         /// </summary>
-        public CasefileService(IMythicCasefileRepository articleRepository, ICachingService cachingService, ICoreLogger logger, IErrorFactory errorFactory) : base(articleRepository, cachingService, "", logger, errorFactory)
+        public CasefileService(IMythicCasefileRepository mythicCasefileRepository, ICachingService cachingService, ICoreLogger logger, IErrorFactory errorFactory) : base(mythicCasefileRepository, cachingService, "", logger, errorFactory)
         {
-            _mythicCasefileRepository = articleRepository;
+            _mythicCasefileRepository = mythicCasefileRepository;
             _cachingService = cachingService;
             _logger = logger;
         }

@@ -4,7 +4,7 @@ namespace Mythic.Repo.Api.Common.Services
 {
     public interface ICabService
     {
-        Task<CabModel> Get(string qustionId);
+        Task<CabModel> Get(string questionId);
         Task<CabModel> GetByType(int type);
     }
 }
