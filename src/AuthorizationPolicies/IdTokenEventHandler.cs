@@ -59,8 +59,7 @@ namespace Mythic.Repo.Api.Common.AuthorizationPolicies
                 }
 
                 // Extract entitlement
-                var entitlementFiltered = parsedToken.Claims.Where(c => c.Type == "entitlement");
-                var entitlement = entitlementFiltered.FirstOrDefault();
+                var entitlement = parsedToken.Claims.Where(c => c.Type == "entitlement").FirstOrDefault();
 
                 if (entitlement != null)
                 {

@@ -106,7 +106,7 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
             if (result == null) 
                 _logger.LogWarning(CommonErrorUtil.BaseArticleListNotExist, 
                 "Base Article list does not exist in base mythic repository",
-                (string) "", 
+                "", 
                 methodName: "GetAll");
             return result;
         }
@@ -114,7 +114,7 @@ public sealed class BaseMythicService : BaseService<BaseMythicModel>, IBaseMythi
         {
             _logger.LogError(CommonErrorUtil.DbException,
                 "Failed to get all base article list because an exception has occurred.", 
-                (string) "",
+                "",
                 e, 
                 methodName: "GetAll");
             throw e;
