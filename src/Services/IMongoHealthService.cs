@@ -3,7 +3,8 @@ namespace Mythic.Repo.Api.Common.Services;
 public interface IMongoHealthService
 {
     /// <summary>
-    /// Returns true or throws ErrorException; the shown implementation never returns false.
+    /// Returns true when the test record is written and read back, false when it is not read back,
+    /// and throws ErrorException when either step fails.
     /// </summary>
     Task<bool> CheckMongoDB();
 }
